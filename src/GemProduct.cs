@@ -1,0 +1,9 @@
+using System;
+
+
+[Serializable]
+public class GemProduct
+{
+    public int count;
+    public float price;
+}

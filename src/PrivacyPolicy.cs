@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class PrivacyPolicy : MonoBehaviour
+{
+    public void PolicyButton()
+    { }
+}
