@@ -1,0 +1,6 @@
+/// <summary>
+/// The game's workshops, as WorkshopStates.
+/// </summary>
+public class WindowTileListScrollWorkshopList : WindowTileListScroll
+{
+}
