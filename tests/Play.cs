@@ -25,6 +25,7 @@ public static class Play
 		foreach (Type lType in typeof(Singleton).Assembly.GetTypes())
 			lType.GetField("instance", BindingFlags.Static | BindingFlags.NonPublic)?.SetValue(null, null);
 		Match3Manager.ResetBoosterBought();
+		Screen.safeArea = new Rect(0f, 0f, Screen.width, Screen.height);
 		HostScene.Build();
 		Frames(1);
 	}
