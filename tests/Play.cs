@@ -24,6 +24,8 @@ public static class Play
 		Application.openedURLs.Clear();
 		foreach (Type lType in typeof(Singleton).Assembly.GetTypes())
 			lType.GetField("instance", BindingFlags.Static | BindingFlags.NonPublic)?.SetValue(null, null);
+		// The store is not connected until a test initializes it
+		typeof(UnityEngine.Purchasing.CodelessIAPStoreListener).GetField("instance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
 		Match3Manager.ResetBoosterBought();
 		Screen.safeArea = new Rect(0f, 0f, Screen.width, Screen.height);
 		HostScene.Build();

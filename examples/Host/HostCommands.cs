@@ -120,7 +120,8 @@ public class HostCommands
 	void Call(string _path, List<string> _args)
 	{
 		object lTarget = Resolve(_path, out Type lType, out string lName);
-		foreach (MethodInfo lMethod in lType.GetMethods(ANY).Where(m => m.Name == lName))
+		// The stand-ins' internal methods are for the tests only: a paid purchase is one of them
+		foreach (MethodInfo lMethod in lType.GetMethods(ANY).Where(m => m.Name == lName && !(m.IsAssembly && m.DeclaringType.Assembly == assemblies[1])))
 		{
 			object[] lValues = Bind(lMethod.GetParameters(), _args);
 			if (lValues == null) continue;

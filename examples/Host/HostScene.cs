@@ -248,6 +248,7 @@ public static class HostScene
 		OnClick(NewButton(lLocker, "supportButton"), lLocker, "SupportOnClick");
 
 		StockWindowController lStock = Get<StockWindowController>();
+		Object.Destroy(lStock.buyButton.gameObject);
 		lStock.buyButton = lStock.iapButton.GetComponent<Button>();
 		lStock.iapButton.onPurchaseComplete.AddPersistentListener(lStock, "DonateCopmlete");
 		lStock.iapButton.onPurchaseFailed.AddPersistentListener(lStock, "DonateFailed");
