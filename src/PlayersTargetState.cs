@@ -66,9 +66,10 @@ public class PlayersTargetState : SceneObjectState
 	}
 
 	#region TEXTS
+	// A type without a class of its own has no text, so its activation shows no message
 	public virtual string ActivateTxt()
 	{
-		return LangManager.Translate(type.ToString());
+		return string.Empty;
 	}
 
 	public virtual string CompleteTxt()
