@@ -144,8 +144,9 @@ public class PlayersTargetState : SceneObjectState
 	}
 
 	/// <summary>
-	/// Marks the target done and shows its complete message, when asked and it has a text; then,
-	/// when asked and no target is active, starts the first target that is ready.
+	/// Marks the target done and shows its complete message, when asked and it has a text; the
+	/// next ready target starts when that message closes, or at once when there is none and it is
+	/// asked for.
 	/// </summary>
 	public virtual void SetDone(bool _showMessage = true, bool _activateIfEmpty = true)
 	{
@@ -155,28 +156,46 @@ public class PlayersTargetState : SceneObjectState
 		{
 			MainEngineerMessageWindowController.Instance.ShowMessage(this, MessageType.Complete);
 		}
-		if (_activateIfEmpty && !Targets.Exists(x => x.IsActive()))
+		else if (_activateIfEmpty)
 		{
-			PlayersTargetState lNext = Targets.Find(x => !x.IsDone() && x.ValidateActivate());
-			if (lNext != null)
-			{
-				lNext.Activate();
-			}
+			ActivateReadyTarget();
 		}
 	}
 
 	/// <summary>
-	/// Runs when the target's message closes.
+	/// Runs when the target's message closes: a done target's message starts the next ready one.
 	/// </summary>
 	public virtual void CloseMessageAction()
 	{
 		InitView();
+		if (IsDone())
+		{
+			ActivateReadyTarget();
+		}
 	}
 
 	#region STATIC_METHODS
 	protected static List<PlayersTargetState> Targets
 	{
 		get { return Singleton.Instance.gameDataManager.targetList; }
+	}
+
+	// While no target is active, the first type whose target is ready starts
+	protected static void ActivateReadyTarget()
+	{
+		if (Targets.Exists(x => x.IsActive()))
+		{
+			return;
+		}
+		foreach (TargetType lType in Enum.GetValues(typeof(TargetType)))
+		{
+			PlayersTargetState lTarget = FindOrCreate(lType);
+			if (!lTarget.IsDone() && lTarget.ValidateActivate())
+			{
+				lTarget.Activate();
+				return;
+			}
+		}
 	}
 
 	protected static PlayersTargetState Find(TargetType _type)

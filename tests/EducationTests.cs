@@ -70,8 +70,7 @@ public class EducationTests
 		Assert.True(PlayersTargetState.TargetIsActive(Type.EduMachineImprove));
 		Assert.False(MessageShown);
 
-		// The game data holds the technology step; buying an improvement ends machine improvement
-		PlayersTargetState.FindOrCreate(Type.EduFactoryTechnology);
+		// Buying an improvement ends machine improvement, which starts technology
 		Match3LvlListWindowController.Instance.Show();
 		MachineState lMachine = new MachineState(new MachineDescription(MachineDescription.KindOfMachine.Turning, MachineDescription.TypeOfMachine.CT16k20));
 		Assert.True(MachineImprovementDescription.Construct(lMachine, MachineImprovementDescription.ImprovementType.Performance).BuyMethod(Singleton.Currency.Gold));
@@ -221,7 +220,7 @@ public class EducationTests
 		Data.startVersion = 10;
 		PlayersTargetState lEmpls = PlayersTargetState.FindOrCreate(Type.EduFactoryEmpls);
 		Assert.True(lEmpls.ValidateActivate());
-		lEmpls.SetDone(false);
+		lEmpls.SetDone(false, false);
 		Assert.False(lEmpls.ValidateActivate());
 		PlayersTargetState.ActivateTarget(Type.EduFactoryEmpls);
 		Assert.True(lEmpls.IsDone());
