@@ -33,7 +33,7 @@ public class LevelManager : MonoBehaviour
 
 	/// <summary>
 	/// Win saves and rewards the level and shows the complete menu; PreFailed and GameOver show
-	/// their menus.
+	/// their menus, the failed one with each goal marked.
 	/// </summary>
 	public Match3GameState gameStatus
 	{
@@ -51,6 +51,7 @@ public class LevelManager : MonoBehaviour
 					break;
 				case Match3GameState.GameOver:
 					menuFailed.SetActive(true);
+					menuFailed.GetComponent<MenuFailedController>().InitViewText();
 					break;
 			}
 		}

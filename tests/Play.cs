@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.Advertisements;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -15,19 +16,27 @@ public static class Play
 		Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-tests-" + Environment.ProcessId);
 	}
 
-	// A new scene and game, with nothing saved
-	public static void NewGame()
+	// A new scene and game, with nothing saved unless kept
+	public static void NewGame(bool _keepSaved = false)
 	{
 		GameObject.DestroyAll();
-		PlayerPrefs.DeleteAll();
+		if (!_keepSaved) PlayerPrefs.DeleteAll();
 		Debug.messages.Clear();
 		Application.openedURLs.Clear();
 		foreach (Type lType in typeof(Singleton).Assembly.GetTypes())
 			lType.GetField("instance", BindingFlags.Static | BindingFlags.NonPublic)?.SetValue(null, null);
 		Match3Manager.ResetBoosterBought();
+		Advertisement.nextResult = ShowResult.Finished;
 		Screen.safeArea = new Rect(0f, 0f, Screen.width, Screen.height);
 		HostScene.Build();
 		Frames(1);
+	}
+
+	// The game started again on the same device: the PlayerPrefs file read anew
+	public static void Restart()
+	{
+		Application.persistentDataPath = Application.persistentDataPath;
+		NewGame(true);
 	}
 
 	public static void Frames(int _count, float _seconds = 0.02f)

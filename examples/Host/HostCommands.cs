@@ -168,6 +168,7 @@ public class HostCommands
 		if (_text == "null") return null;
 		if (_type == typeof(string)) return _text;
 		if (_type.IsEnum) return Enum.Parse(_type, _text);
+		if (_type == typeof(Vector3)) { float[] lXyz = (float[])Parse(_text, typeof(float[])); return new Vector3(lXyz[0], lXyz[1], lXyz[2]); }
 		if (_type.IsArray)
 			return _text.Split(',').Select(s => Parse(s, _type.GetElementType())).ToArray().ToTypedArray(_type.GetElementType());
 		if (_type == typeof(GameObject)) return HostScene.Find(_text) ?? throw new FormatException(_text);

@@ -220,6 +220,13 @@ public static class HostScene
 		lLevel.menuPreFailed = Get<PreFailed>().gameObject;
 		lLevel.menuFailed = Get<MenuFailedController>().gameObject;
 		MenuFailedController lPreFailed = lLevel.menuPreFailed.GetComponent<MenuFailedController>();
+		// The goals' marks and texts start hidden, as in the menus' prefabs; the plain failed menu has no advert
+		MenuFailedController lFailed = Get<MenuFailedController>();
+		foreach (MenuFailedController lMenu in new[] { lPreFailed, lFailed })
+			foreach (FieldInfo lF in typeof(MenuFailedController).GetFields().Where(f => f.Name.Contains("Check") || f.Name.EndsWith("Text") && !f.Name.StartsWith("advert")))
+				(lF.GetValue(lMenu) as GameObject ?? ((Component)lF.GetValue(lMenu)).gameObject).SetActive(false);
+		foreach (Component lC in new Component[] { lFailed.animationManagerPrefailed, lFailed.advertDescriptionText, lFailed.rewardAdvertImage, lFailed.rewardAdvertBackgroundImage })
+			lC.gameObject.SetActive(false);
 		OnClick(lPreFailed.rewardAdvertImage.gameObject.AddComponent<Button>(), lPreFailed, "ShowAdvertPrefail");
 		Match3MenuCompleteController lComplete = Get<Match3MenuCompleteController>();
 		OnClick(lComplete.rewardAdvertImage.gameObject.AddComponent<Button>(), lComplete, "ShowAdvert");
