@@ -46,7 +46,10 @@ public class HostCommands
 					break;
 				case "call": Call(lArgs[1], lArgs.Skip(2).ToList()); break;
 				case "set": Set(lArgs[1], lArgs[2]); break;
-				case "new": variables[lArgs[1]] = New(FindType(lArgs[2]), lArgs.Skip(3).ToList()); break;
+				case "new":
+					// "Type.Method" or "$var.Method": what the method returns, e.g. an item made by Construct
+					variables[lArgs[1]] = lArgs[2].Contains('.') ? Call(lArgs[2], lArgs.Skip(3).ToList()) : New(FindType(lArgs[2]), lArgs.Skip(3).ToList());
+					break;
 				case "click": Click(lArgs[1]); break;
 				case "show": Show(lArgs[1]); break;
 				default: output.WriteLine("unknown command " + lArgs[0]); break;
@@ -117,7 +120,7 @@ public class HostCommands
 		return _m is FieldInfo lF ? lF.IsStatic : _m is PropertyInfo lP ? lP.GetMethod.IsStatic : _m is MethodInfo lM && lM.IsStatic;
 	}
 
-	void Call(string _path, List<string> _args)
+	object Call(string _path, List<string> _args)
 	{
 		object lTarget = Resolve(_path, out Type lType, out string lName);
 		foreach (MethodInfo lMethod in lType.GetMethods(ANY).Where(m => m.Name == lName))
@@ -126,7 +129,7 @@ public class HostCommands
 			if (lValues == null) continue;
 			object lResult = lMethod.Invoke(lMethod.IsStatic ? null : lTarget, lValues);
 			if (lMethod.ReturnType != typeof(void)) output.WriteLine("= " + Describe(lResult));
-			return;
+			return lResult;
 		}
 		throw new MissingMethodException(lType.Name, lName);
 	}

@@ -190,13 +190,13 @@ public static class HostScene
 		lUI.prefabWindowTileOrderInfoItem.AddComponent<Outline>();
 	}
 
-	// A tile that opens its item's engineer message when clicked
+	// A tile that opens its item's engineer message, buy buttons shown, when clicked
 	static GameObject TilePrefab<T>(GameObject _parent, string _name) where T : WindowTileIniter
 	{
 		GameObject lGo = NewChild(_parent, _name);
 		T lTile = lGo.AddComponent<T>();
 		Fill(lTile);
-		lGo.AddComponent<Button>().onClick.AddPersistentListener(lTile, "ShowMainEngineerMessage");
+		lGo.AddComponent<Button>().onClick.AddPersistentListener(lTile, "ShowMainEngineerMessage", true);
 		return lGo;
 	}
 
@@ -237,6 +237,10 @@ public static class HostScene
 		OnClick(lDialog.okButton, lDialog, "CloseWindow");
 		OnClick(lDialog.yesButton, lDialog, "YesOnClick");
 		OnClick(lDialog.noButton, lDialog, "CloseWindow");
+		// The research panel's bar and time left are shown with its background
+		MEMessageResearchController lResearch = Get<MainEngineerMessageWindowController>().researchContent;
+		lResearch.progressFull.transform.SetParent(lResearch.progressBackGround.transform);
+		lResearch.progressText.transform.SetParent(lResearch.progressBackGround.transform);
 		foreach (WindowController lWindow in new WindowController[] { lLvlList, Get<MainEngineerMessageWindowController>(), Get<StockWindowController>() })
 			OnClick(NewButton(lWindow, "closeButton"), lWindow, "CloseWindow");
 		OnClick(Get<FraudMessageWindow>().closeButton, Get<FraudMessageWindow>(), "CloseWindow");
@@ -256,7 +260,7 @@ public static class HostScene
 		OnClick(lOrderTile.orderToStopListButton, lOrderTile, "OrderToStopListOnClick");
 		OnClick(lOrderTile.orderToWhiteListButton, lOrderTile, "OrderToWhiteListOnClick");
 		WindowTileIniterNewLvlInfo lNewLvlInfo = Get<WindowTileIniterNewLvlInfo>();
-		OnClick(lNewLvlInfo.gameObject.AddComponent<Button>(), lNewLvlInfo, "ShowMainEngineerMessage");
+		lNewLvlInfo.gameObject.AddComponent<Button>().onClick.AddPersistentListener(lNewLvlInfo, "ShowMainEngineerMessage", true);
 
 		Get<NicerOutline>().gameObject.AddComponent<Text>();
 		Get<ButtonCustom>().gameObject.AddComponent<Image>();

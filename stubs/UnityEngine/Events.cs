@@ -14,22 +14,23 @@ namespace UnityEngine.Events
 
 	public abstract class UnityEventBase
 	{
-		readonly List<KeyValuePair<Object, string>> persistent = new List<KeyValuePair<Object, string>>();
+		readonly List<Tuple<Object, string, object[]>> persistent = new List<Tuple<Object, string, object[]>>();
 		protected readonly List<Delegate> calls = new List<Delegate>();
 
 		public void RemoveAllListeners() { calls.Clear(); }
 
-		// What the inspector sets: a public method of an object, kept (and pointed at the copy)
-		// when the object is instantiated; RemoveAllListeners leaves it, as in Unity
-		public void AddPersistentListener(Object _target, string _methodName)
+		// What the inspector sets: a public method of an object, with the inspector's argument if it
+		// takes one, kept (and pointed at the copy) when the object is instantiated;
+		// RemoveAllListeners leaves it, as in Unity
+		public void AddPersistentListener(Object _target, string _methodName, params object[] _arguments)
 		{
-			persistent.Add(new KeyValuePair<Object, string>(_target, _methodName));
+			persistent.Add(Tuple.Create(_target, _methodName, _arguments));
 		}
 
 		internal UnityEventBase CopyFor(Dictionary<Object, Object> _map)
 		{
 			UnityEventBase lCopy = (UnityEventBase)Activator.CreateInstance(GetType(), true);
-			foreach (var lCall in persistent) lCopy.AddPersistentListener((Object)Object.Remap(lCall.Key, _map), lCall.Value);
+			foreach (var lCall in persistent) lCopy.AddPersistentListener((Object)Object.Remap(lCall.Item1, _map), lCall.Item2, lCall.Item3);
 			return lCopy;
 		}
 
@@ -37,9 +38,10 @@ namespace UnityEngine.Events
 		{
 			foreach (var lCall in persistent.ToList())
 			{
-				if (!lCall.Key) continue;
-				MethodInfo lMethod = lCall.Key.GetType().GetMethods().First(m => m.Name == lCall.Value && m.GetParameters().Length == _args.Length);
-				try { lMethod.Invoke(lCall.Key, _args); }
+				if (!lCall.Item1) continue;
+				object[] lArgs = lCall.Item3.Length > 0 ? lCall.Item3 : _args;
+				MethodInfo lMethod = lCall.Item1.GetType().GetMethods().First(m => m.Name == lCall.Item2 && m.GetParameters().Length == lArgs.Length);
+				try { lMethod.Invoke(lCall.Item1, lArgs); }
 				catch (TargetInvocationException e) { ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
 			}
 			foreach (Delegate lCall in calls.ToList()) lCall.DynamicInvoke(_args);
