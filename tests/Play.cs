@@ -29,6 +29,7 @@ public static class Play
 		typeof(UnityEngine.Purchasing.CodelessIAPStoreListener).GetField("instance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
 		Match3Manager.ResetBoosterBought();
 		Advertisement.nextResult = ShowResult.Finished;
+		Application.systemLanguage = SystemLanguage.English;
 		Screen.safeArea = new Rect(0f, 0f, Screen.width, Screen.height);
 		HostScene.Build();
 		Frames(1);

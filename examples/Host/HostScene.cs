@@ -151,6 +151,9 @@ public static class HostScene
 			Level lComponent = lLevel.AddComponent<Level>();
 			lComponent.number = i;
 			Fill(lComponent);
+			// The first level has no level before it: its button is open in the map
+			lComponent.lockimage.SetActive(i > 1);
+			lComponent.label.text = i > 1 ? string.Empty : "1";
 			for (int s = 1; s <= 3; s++) NewChild(lLevel, "Star" + s).SetActive(false);
 			GameObject lNumber = NewChild(NewChild(lLevel, "Button"), "Number");
 			lNumber.AddComponent<Text>();
