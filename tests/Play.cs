@@ -3,6 +3,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using Firebase.Analytics;
 using UnityEngine;
 using Xunit;
 
@@ -22,6 +23,10 @@ public static class Play
 		PlayerPrefs.DeleteAll();
 		Debug.messages.Clear();
 		Application.openedURLs.Clear();
+		FirebaseAnalytics.SetAnalyticsCollectionEnabled(false);
+		FirebaseAnalytics.SetUserId(null);
+		FirebaseAnalytics.userProperties.Clear();
+		FirebaseAnalytics.events.Clear();
 		foreach (Type lType in typeof(Singleton).Assembly.GetTypes())
 			lType.GetField("instance", BindingFlags.Static | BindingFlags.NonPublic)?.SetValue(null, null);
 		Match3Manager.ResetBoosterBought();

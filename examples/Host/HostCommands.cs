@@ -8,6 +8,7 @@ using System.Linq;
 using System.Reflection;
 using System.Text;
 using UnityEngine;
+using UnityEngine.Events;
 using UnityEngine.UI;
 using Object = UnityEngine.Object;
 
@@ -49,6 +50,7 @@ public class HostCommands
 				case "new": variables[lArgs[1]] = New(FindType(lArgs[2]), lArgs.Skip(3).ToList()); break;
 				case "click": Click(lArgs[1]); break;
 				case "show": Show(lArgs[1]); break;
+				case "wait": Wait(lArgs[1]); break;
 				default: output.WriteLine("unknown command " + lArgs[0]); break;
 			}
 		}
@@ -104,12 +106,19 @@ public class HostCommands
 				if (lTarget == null) throw new InvalidOperationException("no " + lType.Name + " in the scene");
 			}
 			if (i == lParts.Length - 1) break;
-			MemberInfo lMember = (lTarget?.GetType() ?? lType).GetMember(lParts[i], ANY).First();
-			lTarget = lMember is FieldInfo lF ? lF.GetValue(lTarget) : ((PropertyInfo)lMember).GetValue(lTarget);
+			lTarget = Value(lTarget, lTarget?.GetType() ?? lType, lParts[i]);
 			_type = null;
 		}
 		_type = lTarget?.GetType() ?? _type;
 		return lTarget;
+	}
+
+	// A field or property by name, or an item of a list by its number
+	static object Value(object _target, Type _type, string _name)
+	{
+		if (_target is System.Collections.IList lList && int.TryParse(_name, out int lIndex)) return lList[lIndex];
+		MemberInfo lMember = _type.GetMember(_name, ANY).First();
+		return lMember is FieldInfo lF ? lF.GetValue(_target) : ((PropertyInfo)lMember).GetValue(_target);
 	}
 
 	static bool IsStatic(MemberInfo _m)
@@ -124,7 +133,7 @@ public class HostCommands
 		{
 			object[] lValues = Bind(lMethod.GetParameters(), _args);
 			if (lValues == null) continue;
-			object lResult = lMethod.Invoke(lMethod.IsStatic ? null : lTarget, lValues);
+			object lResult = lMethod.Invoke(lMethod.IsStatic ? null : lTarget, BindingFlags.DoNotWrapExceptions, null, lValues, null);
 			if (lMethod.ReturnType != typeof(void)) output.WriteLine("= " + Describe(lResult));
 			return;
 		}
@@ -168,6 +177,11 @@ public class HostCommands
 		if (_text == "null") return null;
 		if (_type == typeof(string)) return _text;
 		if (_type.IsEnum) return Enum.Parse(_type, _text);
+		// An action: a command line that runs when the action is invoked
+		if (_type == typeof(UnityAction)) return new UnityAction(() => { List<string> lArgs = Tokens(_text); Call(lArgs[0], lArgs.Skip(1).ToList()); });
+		// A vector or colour: its numbers split by commas
+		if (_type.IsValueType && !_type.IsPrimitive && _text.Contains(','))
+			return Activator.CreateInstance(_type, _text.Split(',').Select(s => (object)float.Parse(s, CultureInfo.InvariantCulture)).ToArray());
 		if (_type.IsArray)
 			return _text.Split(',').Select(s => Parse(s, _type.GetElementType())).ToArray().ToTypedArray(_type.GetElementType());
 		if (_type == typeof(GameObject)) return HostScene.Find(_text) ?? throw new FormatException(_text);
@@ -184,14 +198,20 @@ public class HostCommands
 		else lButton.onClick.Invoke();
 	}
 
+	// Up to five seconds, until a flag that another thread sets is true
+	void Wait(string _what)
+	{
+		object lTarget = Resolve(_what, out Type lOwner, out string lName);
+		for (int i = 0; i < 500 && !(bool)Value(lTarget, lOwner, lName); i++) System.Threading.Thread.Sleep(10);
+	}
+
 	void Show(string _what)
 	{
 		if (_what.Contains('.'))
 		{
 			// A value: "show Type.member" or "show $var.member"
 			object lTarget = Resolve(_what, out Type lOwner, out string lName);
-			MemberInfo lMember = lOwner.GetMember(lName, ANY).First();
-			output.WriteLine("= " + Describe(lMember is FieldInfo lF ? lF.GetValue(lTarget) : ((PropertyInfo)lMember).GetValue(lTarget)));
+			output.WriteLine("= " + Describe(Value(lTarget, lOwner, lName)));
 			return;
 		}
 		GameObject lGo = HostScene.Find(_what);

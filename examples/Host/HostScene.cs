@@ -246,6 +246,7 @@ public static class HostScene
 		FraudSceneLocker lLocker = Get<FraudSceneLocker>();
 		OnClick(NewButton(lLocker, "exitButton"), lLocker, "ExitApplicationOnClick");
 		OnClick(NewButton(lLocker, "supportButton"), lLocker, "SupportOnClick");
+		OnClick(NewButton(Get<PrivacyPolicy>(), "policyButton"), Get<PrivacyPolicy>(), "PolicyButton");
 
 		StockWindowController lStock = Get<StockWindowController>();
 		lStock.buyButton = lStock.iapButton.GetComponent<Button>();

@@ -48,7 +48,8 @@ namespace UnityEngine
 		public static void DontDestroyOnLoad(Object _target)
 		{
 			GameObject lGo = _target as GameObject ?? (_target as Component)?.gameObject;
-			if (lGo) lGo.transform.root.gameObject.keepOnLoad = true;
+			// Only a root object is kept; Unity warns for a child and keeps nothing
+			if (lGo && lGo.transform.parent == null) lGo.keepOnLoad = true;
 		}
 
 		public static T[] FindObjectsOfType<T>() where T : Object
