@@ -105,7 +105,7 @@ public class HostCommands
 			if (lStatic && !lType.GetMember(lParts[i], ANY).Any(m => IsStatic(m)))
 			{
 				// An instance member of a scene type: the scene's object of that type
-				lTarget = Resources.FindObjectsOfTypeAll<Object>().FirstOrDefault(o => lType.IsInstanceOfType(o));
+				lTarget = SceneObject(lType);
 				if (lTarget == null) throw new InvalidOperationException("no " + lType.Name + " in the scene");
 			}
 			if (i == lParts.Length - 1) break;
@@ -122,6 +122,12 @@ public class HostCommands
 		if (_target is System.Collections.IList lList && int.TryParse(_name, out int lIndex)) return lList[lIndex];
 		MemberInfo lMember = _type.GetMember(_name, ANY).First();
 		return lMember is FieldInfo lF ? lF.GetValue(_target) : ((PropertyInfo)lMember).GetValue(_target);
+	}
+
+	// The scene's first object of that type
+	static Object SceneObject(Type _type)
+	{
+		return Resources.FindObjectsOfTypeAll<Object>().FirstOrDefault(o => _type.IsInstanceOfType(o));
 	}
 
 	static bool IsStatic(MemberInfo _m)
@@ -220,7 +226,7 @@ public class HostCommands
 		}
 		GameObject lGo = HostScene.Find(_what);
 		Type lType = lGo ? null : FindType(_what);
-		if (!lGo && lType != null) lGo = (Resources.FindObjectsOfTypeAll<Object>().FirstOrDefault(o => lType.IsInstanceOfType(o)) as Component)?.gameObject;
+		if (!lGo && lType != null) lGo = (SceneObject(lType) as Component)?.gameObject;
 		if (!lGo) output.WriteLine("nothing named " + _what);
 		else if (!lGo.activeInHierarchy) output.WriteLine(lGo.name + " (hidden)");
 		else ShowTree(lGo.transform, 0);
