@@ -50,13 +50,15 @@ public class MEMessageResearchController : MEMessageContentController
 	}
 
 	/// <summary>
-	/// Public so callers can refresh the panel when the research status changes; does nothing
-	/// without a state.
+	/// Public so callers can refresh the panel when the research status changes; without a state
+	/// it shows neither the bar nor the done text.
 	/// </summary>
 	public void InitViewByState()
 	{
 		if (researchState == null)
 		{
+			doneTxt.gameObject.SetActive(false);
+			progressBackGround.gameObject.SetActive(false);
 			return;
 		}
 
@@ -102,6 +104,11 @@ public class MEMessageResearchController : MEMessageContentController
 			// Started.
 			progressFull.fillAmount = ResearchState.ProcessedTime / ResearchState.TotalTime;
 			progressText.text = UIManager.Int2TimeStrWithNoDays(this.ResearchState.GetProcessedTime4WindowTile());
+			// The finished research shows its done view
+			if (ResearchState.CurrentStatus == ResearchState.Status.Finished)
+			{
+				InitViewByState();
+			}
 		}
 	}
 

@@ -15,6 +15,7 @@ public class MainEngineerMessageWindowController : WindowController
 	public MEMessageResearchController researchContent;
 	public MEMessageWorkshopController workshopContent;
 	public MEMessagePlayersTargetController playersTargetContent;
+	public Button closeButton;
 
 	/// <summary>
 	/// Whether the content may be enlarged on a big screen; ItemDescription.ShowMainEngineerMessage
@@ -70,6 +71,7 @@ public class MainEngineerMessageWindowController : WindowController
 		ShowContent(playersTargetContent, string.Empty, string.Empty);
 		playersTargetContent.messageNum = (int)_type;
 		playersTargetContent.InitView(null, false, _state);
+		closeButton.GetComponentInChildren<Text>(true).text = _state.OkButtonText();
 	}
 
 	public void ShowOnlyTextMessage(string _text1, string _text2)

@@ -21,4 +21,22 @@ public class ResearchDescription : ItemDescription
 	{
 		return RESOURCES_PATH_RESEARCH_ICONS;
 	}
+
+	/// <summary>
+	/// Bought, the research starts when its panel shows its state, and the panel shows it started.
+	/// </summary>
+	public override bool BuyMethod(Singleton.Currency _currency)
+	{
+		if (!base.BuyMethod(_currency))
+		{
+			return false;
+		}
+		MEMessageResearchController lPanel = MainEngineerMessageWindowController.Instance.researchContent;
+		if (lPanel.ResearchState != null && lPanel.ResearchState.ItemDescription == this)
+		{
+			lPanel.ResearchState.StartResearch();
+			lPanel.InitViewByState();
+		}
+		return true;
+	}
 }

@@ -28,6 +28,12 @@ public class ResearchState : SceneObjectState
 	{
 		started = true;
 		startTime = Time.time;
+		// A research started ends the research tutorial, and with it the info hint button's lock
+		if (PlayersTargetState.TargetIsActive(PlayersTargetState.TargetType.CNCResearchEdu))
+		{
+			BotButtonsController.Instance.InfoHintIsLoced = false;
+			PlayersTargetState.TargetSetDone(PlayersTargetState.TargetType.CNCResearchEdu);
+		}
 	}
 
 	public Status CurrentStatus

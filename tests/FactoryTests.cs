@@ -139,6 +139,13 @@ public class FactoryTests
 	{
 		Play.NewGame();
 		const string R = ME + "researchContent/";
+		// The research hint starts the research tutorial, its message closed with the target's OK text
+		Player.CommitBuyTrans(Singleton.Currency.RUB, 0, 100, false);
+		PlayersTargetHintManager.ShowHint(PlayersTargetHintManager.HintType.ResearchesIsAivailable);
+		Assert.Equal("LBLY0313", TextOf(ME + "closeButton/Text"));
+		Assert.True(BotButtonsController.Instance.InfoHintIsLoced);
+		Click(ME + "closeButton");
+
 		ResearchDescription lResearch = new ResearchDescription("CNCResearch") { tileTxt = "CNC", description = "Opens CNC.", priceRUB = 3000, priceGold = 6, playerLvl = 1, expUp = 5 };
 		ResearchState lState = new ResearchState(lResearch, 120f);
 		MainEngineerMessageWindowController.Instance.ShowMessage(lState);
@@ -146,23 +153,32 @@ public class FactoryTests
 		Assert.True(Play.Shown(R + "buyRUBButton") && Play.Shown(R + "buyGoldButton"));
 		Assert.False(Play.Shown(R + "progressBackGround") || Play.Shown(R + "doneTxt"));
 
-		lState.StartResearch();
-		MEMessageResearchController lPanel = MainEngineerMessageWindowController.Instance.researchContent;
-		lPanel.InitViewByState();
+		// Bought from its panel, the research starts and ends the tutorial
+		float lRub = Player.GetMoneyValue(Singleton.Currency.RUB);
+		Click(R + "buyRUBButton");
+		Assert.Equal(ResearchState.Status.Started, lState.CurrentStatus);
+		Assert.Equal(lRub - 3000, Player.GetMoneyValue(Singleton.Currency.RUB));
+		Assert.True(PlayersTargetState.TargetIsDone(PlayersTargetState.TargetType.CNCResearchEdu));
+		Assert.False(BotButtonsController.Instance.InfoHintIsLoced);
 		Play.Frames(30, 1f);
-		Assert.False(Play.Shown(R + "buyRUBButton"));
+		Assert.False(Play.Shown(R + "buyRUBButton") || Play.Shown(R + "buyGoldButton"));
 		Assert.Equal(0.25f, Play.Get<Image>(R + "progressBackGround/progressFull").fillAmount, 3);
 		Assert.Equal("00:01:30", TextOf(R + "progressBackGround/progressText"));
 		Play.Frames(90, 1f);
-		lPanel.InitViewByState();
 		Assert.True(Play.Shown(R + "doneTxt"));
 		Assert.False(Play.Shown(R + "progressBackGround") || Play.Shown(R + "buyRUBButton"));
+
+		// Without a state, as from a new-level tile: no bar, no done text, nothing thrown
+		int lLogs = Debug.messages.Count;
+		lResearch.ShowMainEngineerMessage();
+		Play.Frames(2);
+		Assert.False(Play.Shown(R + "progressBackGround") || Play.Shown(R + "doneTxt") || Play.Shown(R + "buyGoldButtonBig"));
+		Assert.Equal(lLogs, Debug.messages.Count);
 
 		const string W = ME + "workshopContent/";
 		WorkshopDescription lWorkshop = (WorkshopDescription)ItemDescription.FindById("Workshop2");
 		lWorkshop.tileTxt = "Second";
 		lWorkshop.description = "Eight machines.";
-		Player.CommitBuyTrans(Singleton.Currency.RUB, 0, 100, false);
 		lWorkshop.ShowMainEngineerMessage();
 		Assert.Equal("Second", TextOf(W + "workshopTypeText"));
 		Assert.Equal("Eight machines. 24:00:00", TextOf(W + "workshopDescriptionText"));

@@ -247,11 +247,16 @@ public static class HostScene
 		OnClick(lDialog.okButton, lDialog, "CloseWindow");
 		OnClick(lDialog.yesButton, lDialog, "YesOnClick");
 		OnClick(lDialog.noButton, lDialog, "CloseWindow");
-		// The research panel's bar and time left are shown with its background
-		MEMessageResearchController lResearch = Get<MainEngineerMessageWindowController>().researchContent;
+		// The research panel's bar and time left are shown with its background; the bar, the done
+		// text and the big gold button start hidden, as in the panel's prefab
+		MainEngineerMessageWindowController lMessage = Get<MainEngineerMessageWindowController>();
+		MEMessageResearchController lResearch = lMessage.researchContent;
 		lResearch.progressFull.transform.SetParent(lResearch.progressBackGround.transform);
 		lResearch.progressText.transform.SetParent(lResearch.progressBackGround.transform);
-		foreach (WindowController lWindow in new WindowController[] { lLvlList, Get<MainEngineerMessageWindowController>(), Get<StockWindowController>() })
+		foreach (Component lC in new Component[] { lResearch.progressBackGround, lResearch.doneTxt, lResearch.buyGoldButtonBig })
+			lC.gameObject.SetActive(false);
+		OnClick(lMessage.closeButton, lMessage, "CloseWindow");
+		foreach (WindowController lWindow in new WindowController[] { lLvlList, Get<StockWindowController>() })
 			OnClick(NewButton(lWindow, "closeButton"), lWindow, "CloseWindow");
 		OnClick(Get<FraudMessageWindow>().closeButton, Get<FraudMessageWindow>(), "CloseWindow");
 		GiftAdvertWindowController lGift = Get<GiftAdvertWindowController>();
