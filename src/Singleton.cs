@@ -36,6 +36,9 @@ public class Singleton : MonoBehaviour
 	public List<ItemDescription> emplAllList = new List<ItemDescription>();
 	// The factory services that ImproveFactoryServicesWindow lists by direction
 	public List<ImproveFactoryServiceDescription> factoryServiceList = new List<ImproveFactoryServiceDescription>();
+	// The catalogues of machines and materials, built once at the game's start
+	public MachineItemRepository machineItemRepository;
+	public MaterialItemRepository materialItemRepository;
 
 	private static Dictionary<string, string> settings;
 
@@ -62,8 +65,9 @@ public class Singleton : MonoBehaviour
 	}
 
 	/// <summary>
-	/// A new game: the employees to hire, the factory services, the workshops and the game's data,
-	/// all from the settings file; the first workshop is the current one.
+	/// A new game: the machine and material catalogues; the employees to hire, the factory
+	/// services, the workshops and the game's data, all from the settings file; the first workshop
+	/// is the current one.
 	/// </summary>
 	protected void Awake()
 	{
@@ -71,6 +75,8 @@ public class Singleton : MonoBehaviour
 		hrManager = new HRManager();
 		materialManager = new MaterialManager();
 		gameDataManager = new GameDataManager();
+		machineItemRepository = new MachineItemRepository();
+		materialItemRepository = new MaterialItemRepository();
 
 		//Сотрудники: тип|уровень|валюта зарплаты|зарплата|эффективность|брак|опыт
 		foreach (string[] lFields in SettingList("Employees"))
@@ -99,12 +105,14 @@ public class Singleton : MonoBehaviour
 			factoryServiceList.Add(lService);
 		}
 
-		//Цеха: id|руб|золото|уровень|время строительства
+		//Цеха: id|руб|золото|уровень|время строительства|ключ названия|ключ описания
 		foreach (string[] lFields in SettingList("Workshops"))
 		{
 			WorkshopDescription lWorkshop = new WorkshopDescription(lFields[0]);
 			SetPrices(lWorkshop, lFields, 1);
 			lWorkshop.buildingTime = int.Parse(lFields[4]);
+			lWorkshop.tileTxt = LangManager.Translate(lFields[5]);
+			lWorkshop.description = LangManager.Translate(lFields[6]);
 			gameDataManager.workshopList.Add(new WorkshopState(lWorkshop));
 		}
 		workshopState = gameDataManager.workshopList[0];

@@ -37,10 +37,11 @@ public class FactoryTests
 	public void MachineRepositoryHoldsTheMachinesWithTheirRepairs()
 	{
 		Play.NewGame();
-		MachineItemRepository lMachines = new MachineItemRepository();
+		MachineItemRepository lMachines = Singleton.Instance.machineItemRepository;
 		Assert.Equal(35, Items(lMachines).Count);
 		Assert.All(Items(lMachines), i => Assert.Equal(((MachineDescription)i).lifeTime / MachineDescription.LIFE_TIME_PER_REPAIR, ((MachineDescription)i).maxRepair));
 		MachineDescription lFound = lMachines.FindMachine("CT16k20");
+		Assert.Same(lFound, ItemDescription.FindById("CT16k20"));
 		Assert.Equal(MachineDescription.TypeOfMachine.CT16k20, lFound.typeOfMachine);
 		Assert.Equal(3, lFound.maxRepair);
 	}
@@ -80,7 +81,7 @@ public class FactoryTests
 	public void MaterialMessageBuysIntoTheStockAndCountsForAnOrder()
 	{
 		Play.NewGame();
-		Assert.Equal(20, Items(new MaterialItemRepository()).Count);
+		Assert.Equal(20, Items(Singleton.Instance.materialItemRepository).Count);
 		MaterialDescription lSteel = (MaterialDescription)ItemDescription.FindById("SteelRod");
 		lSteel.ShowMainEngineerMessage();
 		Assert.Equal("Steel wedge (steel rod)", TextOf(ME + "materialContent/materialTypeText"));
@@ -177,11 +178,9 @@ public class FactoryTests
 
 		const string W = ME + "workshopContent/";
 		WorkshopDescription lWorkshop = (WorkshopDescription)ItemDescription.FindById("Workshop2");
-		lWorkshop.tileTxt = "Second";
-		lWorkshop.description = "Eight machines.";
 		lWorkshop.ShowMainEngineerMessage();
-		Assert.Equal("Second", TextOf(W + "workshopTypeText"));
-		Assert.Equal("Eight machines. 24:00:00", TextOf(W + "workshopDescriptionText"));
+		Assert.Equal("Second workshop", TextOf(W + "workshopTypeText"));
+		Assert.Equal("A second workshop, room for more machines. Building time: 24:00:00", TextOf(W + "workshopDescriptionText"));
 		Assert.True(Play.Get<Button>(W + "buyRUBButton").interactable && Play.Shown(W + "buyGoldButton"));
 		Assert.False(Play.Shown(W + "buyGoldButtonBig"));
 		MainEngineerMessageWindowController.Instance.workshopContent.LockTile(true);
@@ -207,7 +206,6 @@ public class FactoryTests
 	public void OrderTileShowsItsOrderAndOpensItsNeeds()
 	{
 		Play.NewGame();
-		new MaterialItemRepository();
 		AddLathe();
 		Singleton.Instance.gameDataManager.materialStock["SteelRod"] = 1;
 		Singleton.Instance.hrManager.RecruitMan(ManDescription.Find("Engineer1"), true, false);
@@ -289,7 +287,6 @@ public class FactoryTests
 		Assert.Equal("To improve the machine you need:\n200 RUB", TextOf(DIALOG + "messageText"));
 		Assert.Equal(1, lState.PerformanceLvl);
 
-		new MaterialItemRepository();
 		Player.CommitBuyTrans(Singleton.Currency.RUB, 9500, 0, false);
 		Singleton.Instance.materialManager.BuyMaterialDialog((MaterialDescription)ItemDescription.FindById("AluminumRod"), Singleton.Currency.RUB);
 		Click(DIALOG + "yesButton");
@@ -317,7 +314,7 @@ public class FactoryTests
 	public void UnknownIdsAreLoggedAndFindNothing()
 	{
 		Play.NewGame();
-		Assert.Null(new MachineItemRepository().FindMachine("NoMachine"));
+		Assert.Null(Singleton.Instance.machineItemRepository.FindMachine("NoMachine"));
 		Assert.Equal("[Error] ItemRepository.Find() | NoMachine not found", Debug.messages[Debug.messages.Count - 1]);
 		Assert.Null(ManDescription.Find("Welder1"));
 		Assert.Null(ManDescription.Find(ManState.ManType.Worker, 7));
@@ -328,9 +325,8 @@ public class FactoryTests
 	public void OrderWithNothingAvailableShowsEveryNeedMissing()
 	{
 		Play.NewGame();
-		new MaterialItemRepository();
 		OrderDescription lOrder = new OrderDescription("Order4");
-		lOrder.needList.Add(new MachineItemRepository().FindMachine("CT16k25"), 2);
+		lOrder.needList.Add(Singleton.Instance.machineItemRepository.FindMachine("CT16k25"), 2);
 		lOrder.needList.Add(ManDescription.Find("Worker1"), 1);
 		lOrder.needList.Add(ItemDescription.FindById("BrassPipe"), 5);
 		WindowTileIniterOrderListAll lTile = Play.Get<WindowTileIniterOrderListAll>("WindowTileIniterOrderListAll");
