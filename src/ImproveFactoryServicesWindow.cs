@@ -79,8 +79,7 @@ public class ImproveFactoryServicesWindow : WindowController
 			}
 			else
 			{
-				// Only the direction changes here; the items from the first init stay unless the
-				// list reloads them.
+				// The new direction reloads the list's items, and the scroll view draws them.
 				scrollList.direction = direction;
 			}
             

@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -18,16 +19,20 @@ public class WindowContentScrollVController : MonoBehaviour
 		get { return GetComponent<ScrollRect>(); }
 	}
 
+	// The list that the tiles were made of
+	protected IList drawnList;
+
 	/// <summary>
-	/// The tiles are made again only when the tab asks for it.
+	/// The tiles are made again when the tab asks for it or holds another list than the one drawn.
 	/// </summary>
 	public virtual void Init(WindowController _window, WindowTabContentScrollV _content)
 	{
-		if (!_content.needReinit)
+		if (!_content.needReinit && drawnList == _content.scrollItemList.itemList)
 		{
 			return;
 		}
 		_content.needReinit = false;
+		drawnList = _content.scrollItemList.itemList;
 		foreach (Transform lTile in TilesPlace)
 		{
 			Destroy(lTile.gameObject);

@@ -5,7 +5,13 @@ using System.Collections;
 /// </summary>
 public class WindowTileListScrollImproveFactory : WindowTileListScroll
 {
-	public ImproveFactoryServiceDescription.FactoryDirection direction;
+	/// <summary>
+	/// Given a direction, the list holds that direction's services.
+	/// </summary>
+	public ImproveFactoryServiceDescription.FactoryDirection direction
+	{
+		set { InitFromList(StateList(value)); }
+	}
 
 	public static IList StateList(ImproveFactoryServiceDescription.FactoryDirection _direction)
 	{

@@ -130,6 +130,14 @@ public class ServicesTests
 		Assert.True(Play.Shown("ImproveFactoryServicesWindow"));
 		Assert.Equal(1, lTiles.childCount);
 		Assert.Equal("FactoryServiceIcons/Advertising", Play.Get<Image>("ImproveFactoryServicesWindow/scrollVlow/scrollView/Advertising/productIcon").sprite.name);
+
+		// Shown again for another direction, it lists that direction's services, and a tile opens its message
+		ImproveFactoryServicesWindow.Instance.CloseWindow();
+		ImproveFactoryServicesWindow.Instance.Show(ImproveFactoryServiceDescription.FactoryDirection.Technology);
+		Assert.Equal(1, lTiles.childCount);
+		Assert.Equal("Automation", lTiles.GetChild(0).name);
+		lTiles.GetChild(0).GetComponent<Button>().onClick.Invoke();
+		Assert.Equal("Automation", Play.Get<Text>("MainEngineerMessageWindowController/headerText").text);
 	}
 
 	[Fact]
