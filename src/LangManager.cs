@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>
 /// The game's texts by label key, from Resources/Lang/&lt;Language&gt;.txt ("KEY=text" lines).
@@ -58,10 +57,7 @@ public class LangManager
 		LoadTexts();
 		foreach (LangTextLabel lLabel in Resources.FindObjectsOfTypeAll<LangTextLabel>())
 		{
-			if (lLabel.isLabel)
-			{
-				lLabel.GetComponent<Text>().text = Translate(lLabel.langLabel);
-			}
+			lLabel.InitText();
 		}
 	}
 

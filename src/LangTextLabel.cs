@@ -6,4 +6,19 @@ public class LangTextLabel : UnityEngine.MonoBehaviour
 	/// </summary>
 	public bool isLabel;
 	public string langLabel;
+
+	// Shows the key's text in the current language from the start; LangManager calls it again when
+	// the language changes
+	protected void Start()
+	{
+		InitText();
+	}
+
+	public void InitText()
+	{
+		if (isLabel)
+		{
+			GetComponent<UnityEngine.UI.Text>().text = LangManager.Translate(langLabel);
+		}
+	}
 }

@@ -265,4 +265,14 @@ public class OffersTests
 		Play.Get<LoadSceneProgressController>("LoadSceneProgressController").HidePreloader();
 		Assert.False(Play.Shown("LoadScenePreloaderController"));
 	}
+
+	[Fact]
+	public void LabelsShowTheirTextFromTheStartInTheSavedLanguage()
+	{
+		Play.NewGame();
+		Assert.Equal("YES", Play.Get<Text>("LangTextLabel").text);
+		LangManager.Instance.ChangeLanguage(SystemLanguage.Russian);
+		Play.Restart();
+		Assert.Equal("ДА", Play.Get<Text>("LangTextLabel").text);
+	}
 }

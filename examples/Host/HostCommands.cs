@@ -121,7 +121,14 @@ public class HostCommands
 	{
 		if (_target is System.Collections.IList lList && int.TryParse(_name, out int lIndex)) return lList[lIndex];
 		MemberInfo lMember = _type.GetMember(_name, ANY).First();
+		if (!Reachable(lMember is PropertyInfo lP ? lP.GetMethod : lMember)) throw new MemberAccessException(_name + " is not public");
 		return lMember is FieldInfo lF ? lF.GetValue(_target) : ((PropertyInfo)lMember).GetValue(_target);
+	}
+
+	// A stand-in's non-public members are for the tests alone: a paid purchase is one of them
+	static bool Reachable(MemberInfo _m)
+	{
+		return _m != null && (_m.DeclaringType.Assembly != assemblies[1] || (_m is FieldInfo lF ? lF.IsPublic : ((MethodBase)_m).IsPublic));
 	}
 
 	// The scene's first object of that type
@@ -138,8 +145,7 @@ public class HostCommands
 	object Call(string _path, List<string> _args)
 	{
 		object lTarget = Resolve(_path, out Type lType, out string lName);
-		// The stand-ins' internal methods are for the tests only: a paid purchase is one of them
-		foreach (MethodInfo lMethod in lType.GetMethods(ANY).Where(m => m.Name == lName && !(m.IsAssembly && m.DeclaringType.Assembly == assemblies[1])))
+		foreach (MethodInfo lMethod in lType.GetMethods(ANY).Where(m => m.Name == lName && Reachable(m)))
 		{
 			object[] lValues = Bind(lMethod.GetParameters(), _args);
 			if (lValues == null) continue;
@@ -152,7 +158,7 @@ public class HostCommands
 
 	object New(Type _type, List<string> _args)
 	{
-		foreach (ConstructorInfo lCtor in _type.GetConstructors(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance))
+		foreach (ConstructorInfo lCtor in _type.GetConstructors(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).Where(Reachable))
 		{
 			object[] lValues = Bind(lCtor.GetParameters(), _args);
 			if (lValues != null) return lCtor.Invoke(lValues);
@@ -164,6 +170,7 @@ public class HostCommands
 	{
 		object lTarget = Resolve(_path, out Type lType, out string lName);
 		MemberInfo lMember = lType.GetMember(lName, ANY).First();
+		if (!Reachable(lMember is PropertyInfo lP ? lP.SetMethod : lMember)) throw new MemberAccessException(lName + " is not public");
 		if (lMember is FieldInfo lF) lF.SetValue(lTarget, Parse(_value, lF.FieldType));
 		else ((PropertyInfo)lMember).SetValue(lTarget, Parse(_value, ((PropertyInfo)lMember).PropertyType));
 	}
@@ -173,7 +180,7 @@ public class HostCommands
 	{
 		if (_args.Count > _params.Length || _params.Skip(_args.Count).Any(p => !p.HasDefaultValue)) return null;
 		try { return _params.Select((p, i) => i < _args.Count ? Parse(_args[i], p.ParameterType) : p.DefaultValue).ToArray(); }
-		catch (Exception) { return null; }
+		catch (Exception e) when (!(e is MemberAccessException)) { return null; }
 	}
 
 	object Parse(string _text, Type _type)
@@ -181,12 +188,15 @@ public class HostCommands
 		if (_text.StartsWith("$"))
 		{
 			object lValue = variables[_text];
+			// A product reaches the game only from the store, which answers unpaid: the host hands none on
+			if (lValue is UnityEngine.Purchasing.Product) throw new MemberAccessException("a product comes only from the store");
 			if (_type.IsInstanceOfType(lValue)) return lValue;
 			throw new FormatException(_text);
 		}
 		if (_text == "null") return null;
 		if (_type == typeof(string)) return _text;
 		if (_type.IsEnum) return Enum.Parse(_type, _text);
+		if (_type == typeof(Type)) return FindType(_text) ?? throw new FormatException(_text);
 		// An action: a command line that runs when the action is invoked
 		if (_type == typeof(UnityAction)) return new UnityAction(() => { List<string> lArgs = Tokens(_text); Call(lArgs[0], lArgs.Skip(1).ToList()); });
 		// A vector or colour: its numbers split by commas
