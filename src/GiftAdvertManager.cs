@@ -143,7 +143,7 @@ public class GiftAdvertManager : MonoBehaviour
 
         var www = UnityWebRequest.Post(FraudManager.BuildRequestUrlMain("gift.php"), form);
         yield return www.SendWebRequest();
-        if(www.isNetworkError)
+        if(www.isNetworkError || www.isHttpError)
         {
             giftIdGlobal = giftIdTmp;
             giftIdTmp = string.Empty;
@@ -159,6 +159,7 @@ public class GiftAdvertManager : MonoBehaviour
             }
 
         }
+        www.Dispose();
     }
 
 	protected void ParseGift(string _giftStr) 
@@ -242,8 +243,8 @@ public class GiftAdvertManager : MonoBehaviour
 			{
 				lastGiftCurrency = (Singleton.Currency)PlayerPrefs.GetInt(PREFS_KYE_LAST_GIFT_CURRENCY);
                 lastGiftAmount = PlayerPrefs.GetInt(PREFS_KYE_LAST_GIFT_AMOUNT);
-				ClearLastGift();
 				Singleton.Instance.gameDataManager.playerState.CommitBuyTrans(lastGiftCurrency, lastGiftAmount, 0, false);
+				ClearLastGift();
 				InfoActionDialogController.Instance().ShowMessage(string.Format(LangManager.Translate("LBLY0460"), lastGiftAmount, lastGiftCurrency.ToDescription()));
 			}
 				

@@ -174,7 +174,7 @@ public class ManDescription : ItemDescription
 	{	//Поиск по уровню и типу
 		string manId = GetManItemId(_manType, _lvl);
 		ManDescription retVal = (ManDescription)Singleton.Instance.emplAllList.Find(x => x.ItemId == manId);
-		if(retVal == null)
+		if(retVal == null && _showErrors)
 		{
             Debug.LogError(string.Format("Сотрудник {0} не найден", manId));
 		}
@@ -184,7 +184,7 @@ public class ManDescription : ItemDescription
 	public static ManDescription Find(string _manId, bool _showErrors = true)
 	{	//Поиск по ID
 		ManDescription retVal = (ManDescription)Singleton.Instance.emplAllList.Find(x => x.ItemId == _manId);
-		if(retVal == null)
+		if(retVal == null && _showErrors)
 		{
             Debug.LogError(string.Format("Сотрудник {0} не найден", _manId));
 		}

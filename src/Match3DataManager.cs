@@ -147,6 +147,7 @@ public class Match3DataManager
             }
             catch
             {
+                result = false;
             }
         }
 
@@ -215,6 +216,7 @@ public class Match3DataManager
         && (Instance.lvlStarsDict.ContainsKey(_lvlNum)))
         {
             Instance.lvlStarsDict.Remove(_lvlNum);
+            Match3DataManager.Save();
         }
     }
 

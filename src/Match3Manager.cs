@@ -236,6 +236,7 @@ public class Match3Manager : MonoBehaviour
                 if (resetStartTime)
                 {
                     startTime = DateTime.Now;
+                    resetStartTime = false;
                 }
             }
             loadingLvlInfoInProcess = false;

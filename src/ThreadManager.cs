@@ -34,7 +34,10 @@ public class ThreadManager : MonoBehaviour
 
     public void AddAction(UnityAction _action)
     {
-        actionList.Add(_action);
+        lock (actionList)
+        {
+            actionList.Add(_action);
+        }
     }
 
     protected void Start()
@@ -46,9 +49,15 @@ public class ThreadManager : MonoBehaviour
     {
         if (actionList.Count > 0)
         {
-            // An action that calls AddAction while this loop runs changes the list, so the foreach
-            // throws outside the try and Update stops.
-            foreach (UnityAction action in actionList)
+            // The queued actions are taken and the list cleared under the lock, so another thread
+            // can queue while they run, and an action queued by one of them runs on the next frame.
+            List<UnityAction> lActions;
+            lock (actionList)
+            {
+                lActions = new List<UnityAction>(actionList);
+                actionList.Clear();
+            }
+            foreach (UnityAction action in lActions)
             {
                 try
                 {
@@ -59,10 +68,6 @@ public class ThreadManager : MonoBehaviour
                     Debug.LogError(string.Format("ThreadManager.Update() | {0}", e.Message));
                 }
             }
-
-            // Cleared only after all actions ran; a throwing action is logged and the rest still
-            // run.
-            actionList.Clear();
         }
     }
 }

@@ -260,8 +260,7 @@ public class WindowTileIniterMatch3LvlTile : MonoBehaviour {
         // Any exception here is swallowed so the tutorial arrow can never break tile setup.
         try {
             if (this.Match3LvlInfo!=null && this.Match3LvlInfo.LvlNum == 1) {
-                // arrowController is never assigned in this class, so this branch runs only if it
-                // is set elsewhere.
+                // arrowController is kept once the arrow is shown, and hidden when the target is done.
                 if (arrowController) {
                     if (PlayersTargetState.TargetIsDone (PlayersTargetState.TargetType.TimeToPlayMatch3)) {
                         arrowController.gameObject.SetActive (false);
@@ -277,6 +276,7 @@ public class WindowTileIniterMatch3LvlTile : MonoBehaviour {
                             arww = UIArrowController.CreateArrow (gameObject, Singleton.Instance.uiManager.prefabArrowLeftUI);
                         }
                         arww.gameObject.SetActive (true);
+                        arrowController = arww;
                     }
                 }
             }

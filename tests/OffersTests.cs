@@ -87,6 +87,15 @@ public class OffersTests
 			Assert.Equal(15000f, lPlayer.GetMoneyValue(Singleton.Currency.RUB));
 			GiftAdvertManager.ShowGift();
 			Assert.Equal(15000f, lPlayer.GetMoneyValue(Singleton.Currency.RUB));
+
+			// A saved gift shown before the game's data exists is credited once it does
+			GiftAdvertManager.SaveLastGift(6, Singleton.Currency.RUB, 5000);
+			GameDataManager lData = Singleton.Instance.gameDataManager;
+			Singleton.Instance.gameDataManager = null;
+			GiftAdvertManager.ShowGift();
+			Singleton.Instance.gameDataManager = lData;
+			GiftAdvertManager.ShowGift();
+			Assert.Equal(20000f, lPlayer.GetMoneyValue(Singleton.Currency.RUB));
 		}
 	}
 

@@ -97,6 +97,19 @@ public class ServicesTests
 		Assert.Contains("[Error] ThreadManager.Update() | broken", Debug.messages);
 		Play.Frames(1);
 		Assert.Equal(2, lRan.Count);
+
+		// An action that queues another: each runs once
+		lThreads.AddAction(() => { lRan.Add("outer"); lThreads.AddAction(() => lRan.Add("inner")); });
+		Play.Frames(1);
+		Play.Frames(1);
+		Assert.Equal(new[] { "first", "last", "outer", "inner" }, lRan);
+
+		// Queued from another thread while the frames run: none is lost
+		int lCount = 0;
+		Task lWorker = Task.Run(() => { for (int i = 0; i < 100000; i++) { lThreads.AddAction(() => lCount++); if (i % 100 == 0) Thread.Yield(); } });
+		while (!lWorker.IsCompleted) Play.Frames(1);
+		Play.Frames(1);
+		Assert.Equal(100000, lCount);
 	}
 
 	[Fact]

@@ -48,6 +48,7 @@ namespace UnityEngine.Networking
 
 		public DownloadHandler downloadHandler { get; } = new DownloadHandler();
 		public bool isNetworkError { get; private set; }
+		public bool isHttpError { get; private set; }
 
 		public static UnityWebRequest Post(string _uri, WWWForm _formData)
 		{
@@ -60,6 +61,7 @@ namespace UnityEngine.Networking
 			try
 			{
 				HttpResponseMessage lResponse = client.PostAsync(uri, new FormUrlEncodedContent(form.fields)).GetAwaiter().GetResult();
+				isHttpError = !lResponse.IsSuccessStatusCode;
 				downloadHandler.text = lResponse.Content.ReadAsStringAsync().GetAwaiter().GetResult();
 			}
 			catch (Exception e) when (e is HttpRequestException || e is TaskCanceledException || e is InvalidOperationException)
@@ -68,5 +70,8 @@ namespace UnityEngine.Networking
 			}
 			return new UnityWebRequestAsyncOperation { isDone = true };
 		}
+
+		// The answer is read whole in SendWebRequest, so nothing is left to release
+		public void Dispose() { }
 	}
 }
