@@ -12,7 +12,7 @@ public class FraudMessageWindow : WindowController
 			if (!instance)
 			{
 				// Finds the window even while inactive; throws if none exists.
-				instance = (FraudMessageWindow)UnityEngine.Resources.FindObjectsOfTypeAll<FraudMessageWindow>()[0];
+				instance = UnityEngine.Resources.FindObjectsOfTypeAll<FraudMessageWindow>()[0];
 			}
 			return instance;
 		}

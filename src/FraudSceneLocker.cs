@@ -10,7 +10,7 @@ public class FraudSceneLocker : WindowController
 				// throwing.
 				var objs = UnityEngine.Resources.FindObjectsOfTypeAll<FraudSceneLocker>();
 				if(objs.Length > 0)
-					instance = (FraudSceneLocker)objs[0];
+					instance = objs[0];
 			}
 			return instance;
 		}
@@ -19,7 +19,7 @@ public class FraudSceneLocker : WindowController
 	public static void Show()
 	{
 		// Show and Hide do nothing when there is no locker in the scene.
-		if (!!Instance)
+		if (Instance)
 		{
 			Instance.ShowWindow(0);
 		}
@@ -27,7 +27,7 @@ public class FraudSceneLocker : WindowController
 
 	public static void Hide()
 	{
-		if (!!Instance)
+		if (Instance)
 		{
 			Instance.CloseWindow();
 		}

@@ -21,7 +21,7 @@ public class GiftAdvertWindowController : WindowController
                 // A failed lookup is logged and null is returned, so callers must test the result.
                 if (!instance)
                 {
-                    instance = (GiftAdvertWindowController)UnityEngine.Resources.FindObjectsOfTypeAll<GiftAdvertWindowController>()[0];
+                    instance = UnityEngine.Resources.FindObjectsOfTypeAll<GiftAdvertWindowController>()[0];
                 }
             }
             catch (System.Exception lEx)
@@ -35,7 +35,7 @@ public class GiftAdvertWindowController : WindowController
 
     public static void ShowGiftAdvertStatic(int _giftId, Singleton.Currency _currency, int _amount, string _messageStr)
     {
-        if (!!Instance)
+        if (Instance)
         {
             // Uses the overload with the default translated header.
             Instance.ShowGiftAdvert(_giftId, _currency, _amount, _messageStr);
@@ -46,7 +46,7 @@ public class GiftAdvertWindowController : WindowController
     {
         bool lResult = false;
 
-        if (!!Instance)
+        if (Instance)
         {
             // activeSelf ignores the parents' state, so this can be true while a parent is hidden.
             lResult = Instance.gameObject.activeSelf;

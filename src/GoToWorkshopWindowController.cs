@@ -15,7 +15,7 @@ public class GoToWorkshopWindowController : WindowController
 			if (!instance)
 			{
 				// Finds the window even while inactive; throws if none exists.
-				instance = (GoToWorkshopWindowController)UnityEngine.Resources.FindObjectsOfTypeAll<GoToWorkshopWindowController>()[0];
+				instance = UnityEngine.Resources.FindObjectsOfTypeAll<GoToWorkshopWindowController>()[0];
 			}
 			return instance;
 		}

@@ -19,7 +19,7 @@ public class ImproveFactoryServicesWindow : WindowController
 			{
 				// FindObjectsOfTypeAll also finds inactive objects, so the window is found while
 				// hidden; with none in the scene, indexing [0] throws.
-				instance = (ImproveFactoryServicesWindow)UnityEngine.Resources.FindObjectsOfTypeAll<ImproveFactoryServicesWindow>()[0];
+				instance = UnityEngine.Resources.FindObjectsOfTypeAll<ImproveFactoryServicesWindow>()[0];
 			}
 			return instance;
 		}

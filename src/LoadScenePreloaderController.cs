@@ -16,7 +16,7 @@ public class LoadScenePreloaderController : WindowController
         {
             if (!instance)
             {
-                instance = (LoadScenePreloaderController)UnityEngine.Resources.FindObjectsOfTypeAll<LoadScenePreloaderController>()[0];
+                instance = UnityEngine.Resources.FindObjectsOfTypeAll<LoadScenePreloaderController>()[0];
             }
             return instance;
         }

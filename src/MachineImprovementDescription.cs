@@ -401,69 +401,69 @@ public class MachineImprovementDescription : ItemDescription
 			case ImprovementType.Performance:
 				// Each check adds the value of one step, so every level up to _lvl is summed;
 				// levels above 5 count as 5.
-				if(_lvl >= (int)MAX_IMPROVE_LVL)
+				if(_lvl >= MAX_IMPROVE_LVL)
 				{
-					retVal += (float)IMP_VALUE_PERFORMANCE_LVL_5;
+					retVal += IMP_VALUE_PERFORMANCE_LVL_5;
 				}
-				if(_lvl >= (int)(MAX_IMPROVE_LVL - 1))
+				if(_lvl >= MAX_IMPROVE_LVL - 1)
 				{
-					retVal += (float)IMP_VALUE_PERFORMANCE_LVL_4;
+					retVal += IMP_VALUE_PERFORMANCE_LVL_4;
 				}
-				if(_lvl >= (int)(MAX_IMPROVE_LVL - 2))
+				if(_lvl >= MAX_IMPROVE_LVL - 2)
 				{
-					retVal += (float)IMP_VALUE_PERFORMANCE_LVL_3;
+					retVal += IMP_VALUE_PERFORMANCE_LVL_3;
 				}
-				if(_lvl >= (int)(MAX_IMPROVE_LVL - 3))
+				if(_lvl >= MAX_IMPROVE_LVL - 3)
 				{
-					retVal += (float)IMP_VALUE_PERFORMANCE_LVL_2;
+					retVal += IMP_VALUE_PERFORMANCE_LVL_2;
 				}
-				if(_lvl >= (int)(MAX_IMPROVE_LVL - 4))
+				if(_lvl >= MAX_IMPROVE_LVL - 4)
 				{
-					retVal += (float)IMP_VALUE_PERFORMANCE_LVL_1;
+					retVal += IMP_VALUE_PERFORMANCE_LVL_1;
 				}
 				break;
 			case ImprovementType.Reliability:
 				if(_lvl >= MAX_IMPROVE_LVL)
 				{
-					retVal += (float)IMP_VALUE_RELIABILITY_LVL_5;
+					retVal += IMP_VALUE_RELIABILITY_LVL_5;
 				}
-				if(_lvl >= (int)(MAX_IMPROVE_LVL - 1))
+				if(_lvl >= MAX_IMPROVE_LVL - 1)
 				{
-					retVal += (float)IMP_VALUE_RELIABILITY_LVL_4;
+					retVal += IMP_VALUE_RELIABILITY_LVL_4;
 				}
-				if(_lvl >= (int)(MAX_IMPROVE_LVL - 2))
+				if(_lvl >= MAX_IMPROVE_LVL - 2)
 				{
-					retVal += (float)IMP_VALUE_RELIABILITY_LVL_3;
+					retVal += IMP_VALUE_RELIABILITY_LVL_3;
 				}
-				if(_lvl >= (int)(MAX_IMPROVE_LVL - 3))
+				if(_lvl >= MAX_IMPROVE_LVL - 3)
 				{
-					retVal += (float)IMP_VALUE_RELIABILITY_LVL_2;
+					retVal += IMP_VALUE_RELIABILITY_LVL_2;
 				}
-				if(_lvl >= (int)(MAX_IMPROVE_LVL - 4))
+				if(_lvl >= MAX_IMPROVE_LVL - 4)
 				{
-					retVal += (float)IMP_VALUE_RELIABILITY_LVL_1;
+					retVal += IMP_VALUE_RELIABILITY_LVL_1;
 				}
 				break;
 			case ImprovementType.Durability:
-				if(_lvl >= (int)MAX_IMPROVE_LVL)
+				if(_lvl >= MAX_IMPROVE_LVL)
 				{
-					retVal += (float)IMP_VALUE_DURABILITY_LVL_5;
+					retVal += IMP_VALUE_DURABILITY_LVL_5;
 				}
-				if(_lvl >= (int)(MAX_IMPROVE_LVL - 1))
+				if(_lvl >= MAX_IMPROVE_LVL - 1)
 				{
-					retVal += (float)IMP_VALUE_DURABILITY_LVL_4;
+					retVal += IMP_VALUE_DURABILITY_LVL_4;
 				}
-				if(_lvl >= (int)(MAX_IMPROVE_LVL - 2))
+				if(_lvl >= MAX_IMPROVE_LVL - 2)
 				{
-					retVal += (float)IMP_VALUE_DURABILITY_LVL_3;
+					retVal += IMP_VALUE_DURABILITY_LVL_3;
 				}
-				if(_lvl >= (int)(MAX_IMPROVE_LVL - 3))
+				if(_lvl >= MAX_IMPROVE_LVL - 3)
 				{
-					retVal += (float)IMP_VALUE_DURABILITY_LVL_2;
+					retVal += IMP_VALUE_DURABILITY_LVL_2;
 				}
-				if(_lvl >= (int)(MAX_IMPROVE_LVL - 4))
+				if(_lvl >= MAX_IMPROVE_LVL - 4)
 				{
-					retVal += (float)IMP_VALUE_DURABILITY_LVL_1;
+					retVal += IMP_VALUE_DURABILITY_LVL_1;
 				}
 				break;
 		}

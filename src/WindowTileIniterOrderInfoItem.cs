@@ -134,13 +134,13 @@ public class WindowTileIniterOrderInfoItem : WindowTileIniter
         {
             if (availableQty < neededQty)
             {
-                ((Shadow)gameObject.GetComponent<Outline>()).effectColor = Singleton.ParseHexStringColor(INVALID_COLOR_OUTLINE);
+                gameObject.GetComponent<Outline>().effectColor = Singleton.ParseHexStringColor(INVALID_COLOR_OUTLINE);
                 itemCountText.color = Singleton.ParseHexStringColor(INVALID_COLOR);
 
             }
             else
             {
-                ((Shadow)gameObject.GetComponent<Outline>()).effectColor = Singleton.ParseHexStringColor(VALID_COLOR);
+                gameObject.GetComponent<Outline>().effectColor = Singleton.ParseHexStringColor(VALID_COLOR);
                 itemCountText.color = Singleton.ParseHexStringColor(TEXT_VALID_COLOR);
             }
         }
