@@ -18,10 +18,8 @@ public class HandTutorial : MonoBehaviour
     System.Collections.IEnumerator AnimateHand(Vector3[] positions)
     {
         float speed = 1.0f;
-        int posNum = 0;
         // The hand starts on the hinted item and moves along the hinted direction.
         transform.position = AI.THIS.tipItem.transform.position;
-        posNum++;
 
         // Both ends get the same offset, so the path's length and direction stay the same.
         var offset = new Vector3(0.5f, -1f);

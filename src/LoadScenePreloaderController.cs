@@ -27,7 +27,7 @@ public class LoadScenePreloaderController : WindowController
     {
         base.Update();
         // Counts while the window updates; Show resets it to zero.
-        this.timer = (this.timer + UnityEngine.Time.deltaTime);
+        this.timer += UnityEngine.Time.deltaTime;
 
         // Hide is called on every frame after the time has passed, as long as Update keeps
         // running.

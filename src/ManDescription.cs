@@ -134,8 +134,7 @@ public class ManDescription : ItemDescription
 
 	public string GetSalaryUnitText()
 	{
-		string retVal = string.Format("{0}{1}", salaryCurrency.ToDescription(), LangManager.Translate("LBLY0420") ); //  / день
-		return retVal;
+		return string.Format("{0}{1}", salaryCurrency.ToDescription(), LangManager.Translate("LBLY0420") ); //  / день
 	}
 
 	public override void ShowMainEngineerMessage(bool _visibleBuyButtons = true, bool _allowBigScreen = true)

@@ -70,12 +70,9 @@ public class Match3LvlListWindowController : WindowController
 
 	protected int CalcCurrentLine()
 	{
-		int currentIndex = 0;
 		// Five levels per line, counted from zero: level 1 gives line 0, level 6 gives line 1, and
 		// levels below 1 clamp to line 0.
-		currentIndex = Mathf.Max(Match3DataManager.Instance.GetLastOpendLvlNum() - 1, 0) / 5;
-
-		return currentIndex;
+		return Mathf.Max(Match3DataManager.Instance.GetLastOpendLvlNum() - 1, 0) / WindowTileListScrollMatch3Lvl.LVL_PER_LINE;
 	}
 
 	public void ShowHelp()

@@ -46,9 +46,7 @@ public class PlayersTargetEduState_FactoryFame : PlayersTargetEduState_V11
 	public override bool ValidateActivate()
     {
 		// Follows the employees step and waits out any level-up screen.
-		bool result=TargetIsDone(TargetType.EduFactoryEmpls) && !Singleton.isLvlUpTime && !IsDone();
-
-		return result;
+		return TargetIsDone(TargetType.EduFactoryEmpls) && !Singleton.isLvlUpTime && !IsDone();
     }
 	//ValidateDone()
 	public override bool ValidateDone()

@@ -16,10 +16,7 @@ public class PlayersTargetEduState_FactoryTechnology : PlayersTargetEduState_V11
 	//ActivateTxt()
 	public override string ActivateTxt()
     {
-		string result=string.Empty;
-
-
-        return result;
+		return string.Empty;
     }
 	//CompleteTxt()
 	public override string  CompleteTxt()
@@ -30,9 +27,7 @@ public class PlayersTargetEduState_FactoryTechnology : PlayersTargetEduState_V11
 	public override bool ValidateActivate()
     {
 		// Starts only after the machine-improvement step is done.
-		bool result=TargetIsDone(TargetType.EduMachineImprove) && !IsDone();
-
-		return result;
+		return TargetIsDone(TargetType.EduMachineImprove) && !IsDone();
     }
 	//ValidateDone()
 	public override bool ValidateDone()

@@ -51,10 +51,7 @@ public class PlayersTargetEduState_TimeToPlayMatch3 : PlayersTargetEduState
 	public override bool ValidateActivate()
     {
 		// Never starts through the regular check.
-		bool result=false; 
-
-
-		return result;
+		return false;
     }
 	//ActivateIfReady()
 	public static void ActivateIfReady()

@@ -27,8 +27,7 @@ public class SplineCurve
     {
         float it2 = t * t;
         float it3 = it2 * t;
-        var r = 0.5f * ((-a + 3f * b - 3f * c + d) * it3 + (2f * a - 5f * b + 4f * c - d) * it2 + (-a + c) * t +
-                        2f * b);
-        return r;
+        return 0.5f * ((-a + 3f * b - 3f * c + d) * it3 + (2f * a - 5f * b + 4f * c - d) * it2 + (-a + c) * t +
+                       2f * b);
     }
 }

@@ -79,8 +79,7 @@ public class WindowTileIniterOrderListAll : WindowTileIniter
     //--------------------------------------------------------------------
     public void UpdateStateAvailable()
     {
-        OrderDescription gd = (OrderDescription)this.itemDescription;
-        UpdateValidIcons(gd);
+        UpdateValidIcons((OrderDescription)this.itemDescription);
     }
 
     //--------------------------------------------------------------------
