@@ -110,7 +110,7 @@ public class GiftAdvertWindowController : WindowController
     {
         base.CloseWindow();
         // Cleared after close so a later GetGift without a new show uses id and amount zero.
-        this.currentGiftId = 0;
+        this.currentGiftId = GiftAdvertManager.GIFT_ID_NULL;
         this.currentAmount = 0;
     }
 

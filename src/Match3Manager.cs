@@ -216,13 +216,13 @@ public class Match3Manager : MonoBehaviour
                 // The upper bound is the larger of the highest level with stars and 100, so at
                 // least 100 levels are always read. An empty stars dictionary gives 100. If the
                 // read throws, the bound stays at 1 and only level 1 is preloaded.
-                maxOpendLvlNum = Mathf.Max((Match3DataManager.Instance.lvlStarsDict.Count > 0) ? Match3DataManager.Instance.lvlStarsDict.Keys.Max() : 0, 100);
+                maxOpendLvlNum = Mathf.Max((Match3DataManager.Instance.lvlStarsDict.Count > 0) ? Match3DataManager.Instance.lvlStarsDict.Keys.Max() : 0, Match3LvlInfo.LAST_LVL_NUM);
             }
             catch (Exception ex)
             {
                 Debug.LogError(String.Format("Match3Manager.LoadLvlInfo() {0}", ex.Message));
             }
-            for (int i = 1; i <= maxOpendLvlNum; i++)
+            for (int i = Match3LvlInfo.FIRST_LVL_NUM; i <= maxOpendLvlNum; i++)
             {
                 LoadLvlInfo(i);
                 // Once more than MAX_DELAY milliseconds have passed since the last reset, the

@@ -189,7 +189,7 @@ public class MenuFailedController : MonoBehaviour
         {
 
             // Visibility is refreshed on a 0.1 s throttle, as on the complete screen.
-            if (updateCounter >= 0.1f)
+            if (updateCounter >= Match3MenuCompleteController.UPDATE_INTERVAL)
             {
                 bool buttonIsVisible = AdvertButtonIsVisible();
 

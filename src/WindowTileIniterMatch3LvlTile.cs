@@ -95,7 +95,7 @@ public class WindowTileIniterMatch3LvlTile : MonoBehaviour {
             starsCnt = Match3DataManager.Instance.lvlStarsDict[Match3LvlInfo.LvlNum];
         }
         //предыдущий уровень
-        if (Match3LvlInfo.LvlNum == 1)
+        if (Match3LvlInfo.LvlNum == Match3LvlInfo.FIRST_LVL_NUM)
         {
             // Level 1 has no predecessor, so it counts as one star earned, which keeps the first
             // level always unlocked.
@@ -259,7 +259,7 @@ public class WindowTileIniterMatch3LvlTile : MonoBehaviour {
     protected void InitEduView() {
         // Any exception here is swallowed so the tutorial arrow can never break tile setup.
         try {
-            if (this.Match3LvlInfo!=null && this.Match3LvlInfo.LvlNum == 1) {
+            if (this.Match3LvlInfo!=null && this.Match3LvlInfo.LvlNum == Match3LvlInfo.FIRST_LVL_NUM) {
                 // arrowController is kept once the arrow is shown, and hidden when the target is done.
                 if (arrowController) {
                     if (PlayersTargetState.TargetIsDone (PlayersTargetState.TargetType.TimeToPlayMatch3)) {
