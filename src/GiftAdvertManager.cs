@@ -168,14 +168,14 @@ public class GiftAdvertManager : MonoBehaviour
 		{
 			if(!string.IsNullOrEmpty(_giftStr) && _giftStr != NULL_TXT)
 			{
-				string[] params_ = _giftStr.Split(SPLITTER);
-				if(params_.Length != 3)
+				string[] giftParams = _giftStr.Split(SPLITTER);
+				if(giftParams.Length != 3)
 				{ }
 				else
 				{
-					string giftCurrency = params_[0];
-					string giftAmountStr = params_[1];
-					string giftAdvertStr = params_[2];
+					string giftCurrency = giftParams[0];
+					string giftAmountStr = giftParams[1];
+					string giftAdvertStr = giftParams[2];
 					
 					Singleton.Currency currency = Singleton.Currency.RUB;
 					if(giftCurrency == CURRENCY_COINS_STR)

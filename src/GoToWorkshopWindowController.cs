@@ -3,7 +3,7 @@ public class GoToWorkshopWindowController : WindowController
 	// Прокрутка по вертикали
 	public float tileOffsetY;
 	public WindowContentScrollVLowController scrollVlow;		// Контроллер прокрутки
-	protected bool scrollListIsIniter;							// Списко инициализирован?
+	protected bool scrollListIsInited;							// Списко инициализирован?
 	protected UnityEngine.UI.ScrollRect scrollRect;
 	protected bool scrollIsInited;
 
@@ -60,12 +60,12 @@ public class GoToWorkshopWindowController : WindowController
 		{
 			// The workshop list is read once; workshops added later are not shown until the list
 			// reloads.
-			if (!scrollListIsIniter)
+			if (!scrollListIsInited)
 			{
 				windowTabContentScrollV.scrollItemList = new WindowTileListScrollWorkshopList();
 				windowTabContentScrollV.scrollItemList.InitFromList(Singleton.Instance.gameDataManager.workshopList);
 				windowTabContentScrollV.needReinit = true;
-				scrollListIsIniter = true;
+				scrollListIsInited = true;
 			}
 
 			scrollVlow.Init(this, windowTabContentScrollV);

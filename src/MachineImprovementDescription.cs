@@ -363,18 +363,18 @@ public class MachineImprovementDescription : ItemDescription
 	{	//Свойство возвращает имя объекта
         string retName = "";
 		// The name shows the level being bought, which is one above currentLvl.
-		int cl = currentLvl + 1;
+		int nextLvl = currentLvl + 1;
 
 		switch(improvementType)
 		{
 			case ImprovementType.Performance:
-				retName = string.Format("{0} {1}{2}", LangManager.Translate("LBLY0414"), cl, LangManager.Translate("LBLY0417")); //Улучшение производительности(ур.
+				retName = string.Format("{0} {1}{2}", LangManager.Translate("LBLY0414"), nextLvl, LangManager.Translate("LBLY0417")); //Улучшение производительности(ур.
 				break;
 			case ImprovementType.Reliability:
-				retName = string.Format("{0} {1}{2}", LangManager.Translate("LBLY0415"), cl, LangManager.Translate("LBLY0417")); //Улучшение надежности(ур.
+				retName = string.Format("{0} {1}{2}", LangManager.Translate("LBLY0415"), nextLvl, LangManager.Translate("LBLY0417")); //Улучшение надежности(ур.
 				break;
 			case ImprovementType.Durability:
-				retName = string.Format("{0} {1}{2}", LangManager.Translate("LBLY0416"), cl, LangManager.Translate("LBLY0417")); //Улучшение износостойкости(ур.
+				retName = string.Format("{0} {1}{2}", LangManager.Translate("LBLY0416"), nextLvl, LangManager.Translate("LBLY0417")); //Улучшение износостойкости(ур.
 				break;
 		}
 

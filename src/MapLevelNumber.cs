@@ -6,8 +6,8 @@ public class MapLevelNumber : MonoBehaviour
     private void Start()
     {
         // The grandparent must be named like "Level12", or int.Parse throws.
-        int Level = int.Parse(transform.parent.parent.name.Replace("Level", string.Empty));
-        gameObject.GetComponent<Text>().text = string.Empty + Level;
+        int levelNum = int.Parse(transform.parent.parent.name.Replace("Level", string.Empty));
+        gameObject.GetComponent<Text>().text = string.Empty + levelNum;
     }
 
     private void Update()

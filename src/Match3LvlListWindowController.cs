@@ -5,7 +5,7 @@ public class Match3LvlListWindowController : WindowController
 {
 	public WindowContentScrollVController scrollV;
 
-	protected bool isContentListIniter;
+	protected bool isContentListInited;
 	protected WindowTabContentScrollV windowTabContentScrollV = new WindowTabContentScrollV();
 
 	public const int LINE_PER_SCREEN = 3;
@@ -51,11 +51,11 @@ public class Match3LvlListWindowController : WindowController
 		try
 		{
 			// The level tile list is built once; later opens only reinitialise the scroll view.
-			if (!isContentListIniter)
+			if (!isContentListInited)
 			{
 				windowTabContentScrollV.scrollItemList = new WindowTileListScrollMatch3Lvl();
 				windowTabContentScrollV.scrollItemList.InitFromList(WindowTileListScrollMatch3Lvl.LvlTileList());
-				isContentListIniter = true;
+				isContentListInited = true;
 			}
 			windowTabContentScrollV.needReinit = true;
 			scrollV.Init(this, windowTabContentScrollV);

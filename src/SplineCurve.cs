@@ -25,9 +25,9 @@ public class SplineCurve
     /// </summary>
     public static Vector2 GetPoint(Vector2 a, Vector2 b, Vector2 c, Vector2 d, float t)
     {
-        float it2 = t * t;
-        float it3 = it2 * t;
-        return 0.5f * ((-a + 3f * b - 3f * c + d) * it3 + (2f * a - 5f * b + 4f * c - d) * it2 + (-a + c) * t +
+        float t2 = t * t;
+        float t3 = t2 * t;
+        return 0.5f * ((-a + 3f * b - 3f * c + d) * t3 + (2f * a - 5f * b + 4f * c - d) * t2 + (-a + c) * t +
                        2f * b);
     }
 }

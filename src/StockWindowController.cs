@@ -94,22 +94,22 @@ public class StockWindowController : WindowController
             UIManager.SetButtonInteractable(buyButton, storeDataInited);
         }
 
-		string buttonTextVSlue = storeDataInited ? LangManager.Translate("LBLY0654") : LangManager.Translate("LBLY0655");
-		if (buyButtonText.text != buttonTextVSlue)
+		string buttonTextValue = storeDataInited ? LangManager.Translate("LBLY0654") : LangManager.Translate("LBLY0655");
+		if (buyButtonText.text != buttonTextValue)
 		{
-			buyButtonText.text = buttonTextVSlue;
+			buyButtonText.text = buttonTextValue;
 		}
 
-		string timetateVSlue = StockManager.Instance.GetTimeStateStr();
-		if (timeStateText.text != timetateVSlue)
+		string timeStateValue = StockManager.Instance.GetTimeStateStr();
+		if (timeStateText.text != timeStateValue)
 		{
-			timeStateText.text = timetateVSlue;
+			timeStateText.text = timeStateValue;
 		}
 
-        string counterVSlue = StockManager.Instance.GetPurchCounterStr();
-        if (countPurchText.text != counterVSlue)
+        string counterValue = StockManager.Instance.GetPurchCounterStr();
+        if (countPurchText.text != counterValue)
         {
-            countPurchText.text = counterVSlue;
+            countPurchText.text = counterValue;
         }
     }
 	#region Window Controller

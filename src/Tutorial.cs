@@ -9,21 +9,21 @@ public class Tutorial : MonoBehaviour
     public Button nextButton;
     public Button backButton;
 
-    protected int i = 0;
+    protected int pageNum = 0;
 
     public void Next()
     {
-        i++;
+        pageNum++;
         // Page index stays within 0..8, so pressing past the last page keeps it there.
-        i = Mathf.Clamp(i, 0, TUTORIAL_SPRITE_COUNT - 1);
+        pageNum = Mathf.Clamp(pageNum, 0, TUTORIAL_SPRITE_COUNT - 1);
         SetImage();
         InitButtonsView();
     }
 
     public void Back()
     {
-        i--;
-        i = Mathf.Clamp(i, 0, TUTORIAL_SPRITE_COUNT - 1); 
+        pageNum--;
+        pageNum = Mathf.Clamp(pageNum, 0, TUTORIAL_SPRITE_COUNT - 1); 
         SetImage();
         InitButtonsView();
     }
@@ -31,14 +31,14 @@ public class Tutorial : MonoBehaviour
     public void SetImage()
     {
         // Sprites are numbered from 1, so page index 0 shows sprite 1.
-        image.sprite = BundleAssetManager.Instance.GetMatch3TutorialSprite(i + 1);
+        image.sprite = BundleAssetManager.Instance.GetMatch3TutorialSprite(pageNum + 1);
     }
 
     protected void InitButtonsView()
     {
         // Back is disabled on page 0, Next on page 8.
-        backButton.interactable = i > 0;
-        nextButton.interactable = i < TUTORIAL_SPRITE_COUNT - 1;
+        backButton.interactable = pageNum > 0;
+        nextButton.interactable = pageNum < TUTORIAL_SPRITE_COUNT - 1;
     }
 
     public void OnDisable()
@@ -51,7 +51,7 @@ public class Tutorial : MonoBehaviour
     {
         if (!image.sprite)
         {
-            image.sprite = BundleAssetManager.Instance.GetMatch3TutorialSprite(i + 1);
+            image.sprite = BundleAssetManager.Instance.GetMatch3TutorialSprite(pageNum + 1);
         }
     }
 

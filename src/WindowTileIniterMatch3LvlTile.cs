@@ -138,12 +138,12 @@ public class WindowTileIniterMatch3LvlTile : MonoBehaviour {
                     // With a single collect item it takes the score icon's slot, so one icon sits
                     // where the score icon would be rather than off-centre.
                     if (Match3LvlInfo.CollectItem1==ItemType.NONE || Match3LvlInfo.CollectItem2==ItemType.NONE) {
-                        Sprite bspr = Match3LvlInfo.CollectItem1 == ItemType.NONE
+                        Sprite collectSprite = Match3LvlInfo.CollectItem1 == ItemType.NONE
                             ? LevelManager.THIS.GetItemSprite(Match3LvlInfo.CollectItem2)
                             : LevelManager.THIS.GetItemSprite(Match3LvlInfo.CollectItem1);
                         ingr1Image.gameObject.transform.localPosition = scoreIconGO.transform.localPosition;
                         ingr1Image.gameObject.SetActive(true);
-                        ingr1Image.sprite = bspr;
+                        ingr1Image.sprite = collectSprite;
                     } else {
                         ingr1Image.gameObject.SetActive(true);
                         ingr1Image.sprite = LevelManager.THIS.GetItemSprite(Match3LvlInfo.CollectItem1);
@@ -154,12 +154,12 @@ public class WindowTileIniterMatch3LvlTile : MonoBehaviour {
                 case Match3Target.INGREDIENT:
                     // Same single-item layout as COLLECT, applied to ingredient targets.
                     if (Match3LvlInfo.IngrTarget1 == ItemType.NONE || Match3LvlInfo.IngrTarget2 == ItemType.NONE) {
-                        Sprite aspr = Match3LvlInfo.IngrTarget1 == ItemType.NONE
+                        Sprite ingrSprite = Match3LvlInfo.IngrTarget1 == ItemType.NONE
                             ? LevelManager.THIS.GetItemSprite(Match3LvlInfo.IngrTarget2)
                             : LevelManager.THIS.GetItemSprite(Match3LvlInfo.IngrTarget1);
                         ingr1Image.gameObject.transform.localPosition = scoreIconGO.transform.localPosition;
                         ingr1Image.gameObject.SetActive(true);
-                        ingr1Image.sprite = aspr;
+                        ingr1Image.sprite = ingrSprite;
                     } else {
                         ingr1Image.gameObject.SetActive(true);
                         ingr1Image.sprite = LevelManager.THIS.GetItemSprite(Match3LvlInfo.IngrTarget1);
@@ -271,12 +271,12 @@ public class WindowTileIniterMatch3LvlTile : MonoBehaviour {
                         PlayersTargetState.TargetIsActive (PlayersTargetState.TargetType.TimeToPlayMatch3)) {
                         // An existing arrow component is reused so that repeated InitWiew calls do
                         // not stack arrows.
-                        UIArrowController arww = gameObject.GetComponent<UIArrowController> ();
-                        if (!arww) {
-                            arww = UIArrowController.CreateArrow (gameObject, Singleton.Instance.uiManager.prefabArrowLeftUI);
+                        UIArrowController arrow = gameObject.GetComponent<UIArrowController> ();
+                        if (!arrow) {
+                            arrow = UIArrowController.CreateArrow (gameObject, Singleton.Instance.uiManager.prefabArrowLeftUI);
                         }
-                        arww.gameObject.SetActive (true);
-                        arrowController = arww;
+                        arrow.gameObject.SetActive (true);
+                        arrowController = arrow;
                     }
                 }
             }

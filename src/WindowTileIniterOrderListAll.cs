@@ -101,10 +101,10 @@ public class WindowTileIniterOrderListAll : WindowTileIniter
     public static void UpdateStateAvailableAllActive()
     {
         // Scans the whole scene each call, so the cost grows with the number of objects.
-        WindowTileIniterOrderListAll[] wtiola = GameObject.FindObjectsOfType<WindowTileIniterOrderListAll>();
-        foreach (WindowTileIniterOrderListAll wtio in wtiola)
+        WindowTileIniterOrderListAll[] tiles = GameObject.FindObjectsOfType<WindowTileIniterOrderListAll>();
+        foreach (WindowTileIniterOrderListAll tile in tiles)
         {
-            wtio.UpdateStateAvailable();
+            tile.UpdateStateAvailable();
         }
     }
 
